@@ -32,21 +32,35 @@ public class LZMAFileTests
         Assert.Equal(text, File.ReadAllBytes(input + ".out"));
     }
 
-    static void WaitDone(CodeProgress data)
+    static Exception WaitDone(CodeProgress data)
     {
         for (int i = 0; i < 600 && !data.isDone; i++)
             Thread.Sleep(50);
         Assert.True(data.isDone);
-        Assert.Equal(1f, data.progress);
+        if (data.error == null)
+            Assert.Equal(1f, data.progress);
+        return data.error;
     }
 
     [Fact]
     public void AsyncCallsFinishWithTheFileBack()
     {
         string input = Input("async.txt");
-        WaitDone(LZMAFile.CompressAsync(input, input + ".lzma"));
-        WaitDone(LZMAFile.DeCompressAsync(input + ".lzma", input + ".out"));
+        Assert.Null(WaitDone(LZMAFile.CompressAsync(input, input + ".lzma")));
+        Assert.Null(WaitDone(LZMAFile.DeCompressAsync(input + ".lzma", input + ".out")));
         Assert.Equal(text, File.ReadAllBytes(input + ".out"));
+    }
+
+    [Fact]
+    public void AsyncFailuresStillSetIsDoneWithTheError()
+    {
+        string missing = Path.Combine(dir, "missing.async");
+        Assert.IsType<FileNotFoundException>(WaitDone(LZMAFile.CompressAsync(missing, missing + ".lzma")));
+
+        string input = Input("truncated.txt");
+        LZMAFile.Compress(input, input + ".lzma");
+        File.WriteAllBytes(input + ".lzma", File.ReadAllBytes(input + ".lzma")[..100]);
+        Assert.NotNull(WaitDone(LZMAFile.DeCompressAsync(input + ".lzma", input + ".out")));
     }
 
     [Fact]

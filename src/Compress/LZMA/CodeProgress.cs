@@ -1,11 +1,15 @@
+using System;
+
 namespace Compress.LZMA
 {
     /// <summary>
-    /// Filled in by the coder as it works; the caller polls it. isDone is set only on success.
+    /// Filled in by the coder as it works; the caller polls it. isDone is set when the job ends;
+    /// error then holds the exception if it failed.
     /// </summary>
     public class CodeProgress : SevenZip.ICodeProgress
     {
         public volatile bool isDone;
+        public Exception error;
 
         /// <summary>The fraction done, from 0 to 1.</summary>
         public float progress { get; private set; }

@@ -41,8 +41,8 @@ namespace Compress.LZMA
                 Encoder encoder = new Encoder();
 
 
-                FileStream inStream = new FileStream(inpath, FileMode.Open);
-                FileStream outStream = new FileStream(outpath, FileMode.Create);
+                using FileStream inStream = new FileStream(inpath, FileMode.Open);
+                using FileStream outStream = new FileStream(outpath, FileMode.Create);
 
                 encoder.WriteCoderProperties(outStream);
                 // BitConverter uses the machine's byte order, so the length reads back correctly
@@ -53,11 +53,10 @@ namespace Compress.LZMA
                 outStream.Flush();
                 outStream.Close();
                 inStream.Close();
-                // isDone is set only on success; after an exception it stays false and the error
-                // goes only to the log.
+                // isDone is set on success, and after an exception too, with the exception in error.
                 data.isDone = true;
             }
-            catch (Exception e) { Debug.LogError(e); }
+            catch (Exception e) { Debug.LogError(e); data.error = e; data.isDone = true; }
         }
 
         private static void DeCompress(System.Object obj)
@@ -70,8 +69,8 @@ namespace Compress.LZMA
             {
                 Decoder decoder = new Decoder();
 
-                FileStream inStream = new FileStream(inpath, FileMode.Open);
-                FileStream outStream = new FileStream(outpath, FileMode.Create);
+                using FileStream inStream = new FileStream(inpath, FileMode.Open);
+                using FileStream outStream = new FileStream(outpath, FileMode.Create);
 
                 int propertiesSize = 5;
                 byte[] properties = new byte[propertiesSize];
@@ -87,7 +86,7 @@ namespace Compress.LZMA
                 outStream.Close();
                 inStream.Close();
                 data.isDone = true;
-            }catch (Exception e) { Debug.LogError(e); }
+            }catch (Exception e) { Debug.LogError(e); data.error = e; data.isDone = true; }
         }
 
 
