@@ -113,12 +113,12 @@ namespace Compress.LZMA
         /// </summary>
         public static void Compress(string inpath,string outpath){
             FileChangeInfo info = new FileChangeInfo(inpath,outpath,new CodeProgress());
-            Compress((System.Object)info);
+            Compress(info);
         }
 
         public static void DeCompress(string inpath,string outpath){
             FileChangeInfo info = new FileChangeInfo(inpath,outpath,new CodeProgress());
-            DeCompress((System.Object)info);
+            DeCompress(info);
         }
     }
 }
