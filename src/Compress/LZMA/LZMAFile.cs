@@ -77,7 +77,7 @@ namespace Compress.LZMA
                 inStream.Read(properties, 0, properties.Length);
 
                 byte[] fileLengthBytes = new byte[8];
-                inStream.Read(fileLengthBytes, 0, 8);
+                inStream.Read(fileLengthBytes, 0, fileLengthBytes.Length);
                 long fileLength = BitConverter.ToInt64(fileLengthBytes, 0);
                 decoder.SetDecoderProperties(properties);
                 decoder.Code(inStream, outStream, inStream.Length, fileLength, data);
